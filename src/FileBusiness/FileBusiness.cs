@@ -25,7 +25,7 @@ namespace FileBusiness
         public static void WriteFile(FileModel file, string saveDir){
             List<string> lazerLines = new List<string>();
             foreach(string line in file.Lines){
-                Match z = Regex.Match(line, @"\s*Z([-+]?\d*\.?\d+)");
+                Match z = Regex.Match(line, @"\s*Z([-+]?(\d+\.?\d*|\.\d+))");
                 if(Regex.IsMatch(line, @"^\s*M0?[34](?!\d)")){
                     continue; // spindle on: the lazer comes on where the bit would cut instead
                 } else if(z.Success){

@@ -25,10 +25,11 @@ namespace FileBusiness
         public static void WriteFile(FileModel file, string saveDir){
             List<string> lazerLines = new List<string>();
             foreach(string line in file.Lines){
-                Match z = Regex.Match(line, @"\s*Z([-+]?(\d+\.?\d*|\.\d+))");
                 if(Regex.IsMatch(line, @"^\s*M0?[34](?!\d)")){
                     continue; // spindle on: the lazer comes on where the bit would cut instead
-                } else if(z.Success){
+                }
+                Match z = Regex.Match(line, @"\s*Z([-+]?(\d+\.?\d*|\.\d+))");
+                if(z.Success){
                     bool inWood = double.Parse(z.Groups[1].Value, CultureInfo.InvariantCulture) < 0;
                     lazerLines.Add(inWood ? $"M3 S{file.LazerPower}" : "M5");
                     string rest = line.Remove(z.Index, z.Length).Trim();
